@@ -103,7 +103,7 @@ namespace forexTraderSidekick
 
         private static bool VerifyUtcToTimeZone(DateTime time, TimeZoneInfo zone, DateTime expectedResult)
         {
-            Console.WriteLine("Testing TimeZoneInfo.VerifyUtcToTimeZone(DateTime, TimeZoneInfo)");
+            Console.WriteLine("Testing TimeZoneInfo.ConvertUtcToTimeZone(DateTime, TimeZoneInfo)");
             WriteArgument("time", time);
             WriteArgument("zone", zone);
             WriteArgument("expected result", expectedResult);
@@ -124,7 +124,7 @@ namespace forexTraderSidekick
 
         private static bool VerifyTimeZoneToTimeZone(DateTime time, TimeZoneInfo zoneSource, TimeZoneInfo zoneDestination, DateTime expectedResult)
         {
-            Console.WriteLine("Testing TimeZoneInfo.VerifyUtcToTimeZone(DateTime, TimeZoneInfo)");
+            Console.WriteLine("Testing TimeZoneInfo.ConvertTimeZoneToTimeZone(DateTime, TimeZoneInfo, TimeZoneInfo)");
             WriteArgument("time", time);
             WriteArgument("zoneSource", zoneSource);
             WriteArgument("zoneDestination", zoneDestination);
@@ -352,5 +352,14 @@ namespace forexTraderSidekick
             Console.WriteLine();
         }
 
+        /// <summary>
+        /// Runs the conversion checks, lists the zones they loaded and prints the counts.
+        /// </summary>
+        static void Main()
+        {
+            TestTimeZones();
+            DumpTimeZones();
+            Console.WriteLine("{0} passed, {1} failed", s_passCount, s_failCount);
+        }
     }
 }
