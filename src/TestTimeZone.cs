@@ -174,7 +174,7 @@ namespace forexTraderSidekick
         {
             TimeZoneInfo pacific = FindTimeZone("(GMT-08:00) Pacific Time (US & Canada); Tijuana");
             TimeZoneInfo australia = FindTimeZone("(GMT+10:00) Canberra, Melbourne, Sydney");
-            TimeZoneInfo westSamoa = FindTimeZone("(GMT-12:00) International Date Line West");
+            TimeZoneInfo dateLineWest = FindTimeZone("(GMT-12:00) International Date Line West");
             TimeZoneInfo arizona = FindTimeZone("(GMT-07:00) Arizona");
             TimeZoneInfo brasilia = FindTimeZone("(GMT-03:00) Brasilia");
             TimeZoneInfo dublin = FindTimeZone("(GMT) Greenwich Mean Time : Dublin, Edinburgh, Lisbon, London");
@@ -187,7 +187,7 @@ namespace forexTraderSidekick
             // NullReferenceException, which would stop the whole run before any test executes.
             DumpTimeZone(pacific);
             DumpTimeZone(australia);
-            DumpTimeZone(westSamoa);
+            DumpTimeZone(dateLineWest);
             DumpTimeZone(arizona);
             DumpTimeZone(brasilia);
             DumpTimeZone(dublin);
@@ -201,7 +201,7 @@ namespace forexTraderSidekick
             VerifyTimeZoneToUTC(new DateTime(2005, 12, 4, 12, 30, 00), australia, new DateTime(2005, 12, 4, 1, 30, 00));
             // A 12 hour negative offset pushes UTC onto the next calendar day: 12:30 on the 4th
             // becomes 0:30 on the 5th.
-            VerifyTimeZoneToUTC(new DateTime(2005, 12, 4, 12, 30, 00), westSamoa, new DateTime(2005, 12, 5, 0, 30, 00));
+            VerifyTimeZoneToUTC(new DateTime(2005, 12, 4, 12, 30, 00), dateLineWest, new DateTime(2005, 12, 5, 0, 30, 00));
             VerifyTimeZoneToUTC(new DateTime(2005, 12, 4, 12, 30, 00), arizona, new DateTime(2005, 12, 4, 19, 30, 00));
             VerifyTimeZoneToUTC(new DateTime(2005, 12, 4, 12, 30, 00), brasilia, new DateTime(2005, 12, 4, 14, 30, 00));
             VerifyTimeZoneToUTC(new DateTime(2005, 12, 4, 12, 30, 00), dublin, new DateTime(2005, 12, 4, 12, 30, 00));
@@ -218,7 +218,7 @@ namespace forexTraderSidekick
             // In June this zone is on standard time, so it uses a 10 hour offset: 12:30 minus 10
             // gives 2:30. In December it uses 11 hours, so 12:30 gives 1:30.
             VerifyTimeZoneToUTC(new DateTime(2005, 6, 4, 12, 30, 00), australia, new DateTime(2005, 6, 4, 2, 30, 00));
-            VerifyTimeZoneToUTC(new DateTime(2005, 6, 4, 12, 30, 00), westSamoa, new DateTime(2005, 6, 5, 0, 30, 00));
+            VerifyTimeZoneToUTC(new DateTime(2005, 6, 4, 12, 30, 00), dateLineWest, new DateTime(2005, 6, 5, 0, 30, 00));
             // These expected values are the same in June and December, which means no daylight
             // shift is expected for this zone.
             VerifyTimeZoneToUTC(new DateTime(2005, 6, 4, 12, 30, 00), arizona, new DateTime(2005, 6, 4, 19, 30, 00));
@@ -232,7 +232,7 @@ namespace forexTraderSidekick
             // 3. VerifyUTCToTimeZone for various time zones.
             VerifyUtcToTimeZone(new DateTime(2005, 12, 4, 12, 30, 00), pacific, new DateTime(2005, 12, 4, 4, 30, 00));
             VerifyUtcToTimeZone(new DateTime(2005, 12, 4, 12, 30, 00), australia, new DateTime(2005, 12, 4, 23, 30, 00));
-            VerifyUtcToTimeZone(new DateTime(2005, 12, 4, 12, 30, 00), westSamoa, new DateTime(2005, 12, 4, 0, 30, 00));
+            VerifyUtcToTimeZone(new DateTime(2005, 12, 4, 12, 30, 00), dateLineWest, new DateTime(2005, 12, 4, 0, 30, 00));
             VerifyUtcToTimeZone(new DateTime(2005, 12, 4, 12, 30, 00), arizona, new DateTime(2005, 12, 4, 5, 30, 00));
             VerifyUtcToTimeZone(new DateTime(2005, 12, 4, 12, 30, 00), brasilia, new DateTime(2005, 12, 4, 10, 30, 00));
             VerifyUtcToTimeZone(new DateTime(2005, 12, 4, 12, 30, 00), dublin, new DateTime(2005, 12, 4, 12, 30, 00));
@@ -244,7 +244,7 @@ namespace forexTraderSidekick
             // 3. VerifyUTCToTimeZone for various time zones, testing daylight savings.
             VerifyUtcToTimeZone(new DateTime(2005, 6, 4, 12, 30, 00), pacific, new DateTime(2005, 6, 4, 5, 30, 00));
             VerifyUtcToTimeZone(new DateTime(2005, 6, 4, 12, 30, 00), australia, new DateTime(2005, 6, 4, 22, 30, 00));
-            VerifyUtcToTimeZone(new DateTime(2005, 6, 4, 12, 30, 00), westSamoa, new DateTime(2005, 6, 4, 0, 30, 00));
+            VerifyUtcToTimeZone(new DateTime(2005, 6, 4, 12, 30, 00), dateLineWest, new DateTime(2005, 6, 4, 0, 30, 00));
             VerifyUtcToTimeZone(new DateTime(2005, 6, 4, 12, 30, 00), arizona, new DateTime(2005, 6, 4, 5, 30, 00));
             VerifyUtcToTimeZone(new DateTime(2005, 6, 4, 12, 30, 00), brasilia, new DateTime(2005, 6, 4, 9, 30, 00));
             VerifyUtcToTimeZone(new DateTime(2005, 6, 4, 12, 30, 00), dublin, new DateTime(2005, 6, 4, 13, 30, 00));
