@@ -345,9 +345,8 @@ namespace forexTraderSidekick
             Console.WriteLine("Time Zone List:");
             for (int i = 0; i < s_zones.Length; i++)
             {
-                TimeZoneInfo zone = s_zones[i];
                 // The index is zero-padded to at least two digits, so 3 prints as 03.
-                Console.WriteLine("{0:00} {1}", i, zone.DisplayName);
+                Console.WriteLine("{0:00} {1}", i, s_zones[i].DisplayName);
             }
             Console.WriteLine();
         }
